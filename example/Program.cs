@@ -70,7 +70,8 @@ public class Host {
 		view = View ();
 	}
 
-	static string Round (double value, string format) => (Math.Round (value, 2) + 0.0).ToString (format);
+	// Adding 0.0 turns a rounded -0 into 0.
+	static string Round (double value, int decimals) => (Math.Round (value, decimals) + 0.0).ToString ("F" + decimals);
 
 	// One line for each thing shown; a line that differs from the last step's is printed.
 	static Dictionary<string, string> View () {
@@ -80,16 +81,16 @@ public class Host {
 		foreach (var o in Engine.Objects) {
 			var place = o.transform.localPosition;
 			var forward = o.transform.localRotation * new Vector3 (0f, 0f, 1f);
-			view [o.name + " at"] = $"{o.name} at ({Round (place.x, "0.00")}, {Round (place.y, "0.00")}, {Round (place.z, "0.00")})";
-			view [o.name + " faces"] = $"{o.name} faces {Round (Math.Atan2 (forward.x, forward.z) * 180.0 / Math.PI, "0")}";
+			view [o.name + " at"] = $"{o.name} at ({Round (place.x, 2)}, {Round (place.y, 2)}, {Round (place.z, 2)})";
+			view [o.name + " faces"] = $"{o.name} faces {Round (Math.Atan2 (forward.x, forward.z) * 180.0 / Math.PI, 0)}";
 			if (!o.activeSelf)
 				continue;
 			if (o.GetComponent<Image> () is Image image)
-				view [o.name + " alpha"] = $"{o.name} alpha {Round (image.color.a, "0.0")}";
+				view [o.name + " alpha"] = $"{o.name} alpha {Round (image.color.a, 1)}";
 			if (o.GetComponent<Text> () is Text text)
 				view [o.name + " text"] = $"{o.name} text \"{text.text}\"";
 			if (o.GetComponent<Renderer> () is Renderer renderer)
-				view [o.name + " offset"] = $"{o.name} texture offset {Round (renderer.material.GetTextureOffset ("_MainTex").x, "0.00")}";
+				view [o.name + " offset"] = $"{o.name} texture offset {Round (renderer.material.GetTextureOffset ("_MainTex").x, 2)}";
 		}
 		return view;
 	}

@@ -1,15 +1,13 @@
-// A plain stand-in for Unity's built-in components, not Unity: animation, sound, movement and
-// material. Art is blank: a clip is only its name and length, a sound only that it played.
+// A plain stand-in for Unity's built-in components, not Unity: animation, sound, movement,
+// material, and the UI's image and text. Art is blank: a clip is only its name and length.
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine {
 
 	public class AnimationState {
-		public string name;
 		public float speed = 1f;
-		public float length;
-		public float time;
+		internal float length, time;
 		internal bool playing;
 	}
 
@@ -23,7 +21,7 @@ namespace UnityEngine {
 
 		// Stands in for AddClip(AnimationClip, name): the clip is only its length in seconds.
 		public void AddClip (string name, float length) {
-			states [name] = new AnimationState { name = name, length = length };
+			states [name] = new AnimationState { length = length };
 		}
 
 		// Stops the other clips and plays this one from its start.
