@@ -62,13 +62,15 @@ public class Host {
 			if (active != was)
 				output.Add ((active ? "+" : "-") + o.name);
 		}
-		shown = Engine.Objects.ToDictionary (o => o, o => o.activeSelf);
+		shown = Shown ();
 	}
 
 	void Look () {
-		shown = Engine.Objects.ToDictionary (o => o, o => o.activeSelf);
+		shown = Shown ();
 		view = View ();
 	}
+
+	static Dictionary<GameObject, bool> Shown () => Engine.Objects.ToDictionary (o => o, o => o.activeSelf);
 
 	// Adding 0.0 turns a rounded -0 into 0.
 	static string Round (double value, int decimals) => (Math.Round (value, decimals) + 0.0).ToString ("F" + decimals);

@@ -24,7 +24,7 @@ namespace UnityEngine {
 	}
 
 	public class MonoBehaviour : Behaviour {
-		// Set once Start has run; null until then.
+		// Set just before Start runs; null until then.
 		internal Action update;
 
 		internal Action Method (string name) {
