@@ -9,6 +9,8 @@ using UnityEngine.UI;
 public class Host {
 
 	public const float FrameTime = 1f / 60f;
+	// A push on the stick holds its axis for a tenth of a second, as a real press does.
+	const int StickFrames = 6;
 	Dictionary<GameObject, bool> shown;
 	Dictionary<string, string> view;
 
@@ -29,14 +31,17 @@ public class Host {
 		else if (line == "start")
 			Input.KeysDown.Add ("joystick button 7");
 		else if (line == "stick")
-			Input.Axes ["PrimaryAttack"] = 1f;
+			frames = StickFrames;
 		else if (words.Length == 2 && words [0] == "wait" && float.TryParse (words [1], out var seconds))
 			frames = (int)Math.Round (seconds / FrameTime);
 		else
 			return new List<string> { "unknown step: " + line };
 		var output = new List<string> ();
-		for (var i = 0; i < frames; i++)
+		for (var i = 0; i < frames; i++) {
+			if (line == "stick")
+				Input.Axes ["PrimaryAttack"] = 1f;
 			Frame (output);
+		}
 		var now = View ();
 		output.AddRange (now.Where (seen => !view.TryGetValue (seen.Key, out var before) || before != seen.Value).Select (seen => seen.Value));
 		view = now;

@@ -11,6 +11,7 @@ public class DialougeScript : MonoBehaviour {
 	public Text DialogText;
 	public GameObject Next;
 	public GameObject ExtraObject;
+	private float LastAxisAttack;
 
 	// Use this for initialization
 	void Start () {
@@ -45,8 +46,9 @@ public class DialougeScript : MonoBehaviour {
 		float axisAttack = Input.GetAxis("PrimaryAttack");
 		bool jump2 = Input.GetKeyDown ("joystick button 7");
 
-		// The first press completes the text; only a press after that moves on.
-		if (jump || axisAttack != 0f || jump2) {
+		// The first press completes the text; only a press after that moves on. A held axis
+		// counts once, on the frame it leaves zero.
+		if (jump || (axisAttack != 0f && LastAxisAttack == 0f) || jump2) {
 			if (BereitsEingegebenerText == EinzugebenderText) {
 				JumpNext ();
 			} else {
@@ -54,6 +56,7 @@ public class DialougeScript : MonoBehaviour {
 				BereitsEingegebenerText = EinzugebenderText;
 			}
 		}
+		LastAxisAttack = axisAttack;
 
 		DialogText.text = BereitsEingegebenerText;
 	}

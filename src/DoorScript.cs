@@ -30,9 +30,8 @@ public class DoorScript : MonoBehaviour {
 
 	public void OpenDoor(){
 		Mode = 3;
-		// Uses Time.time, not deltaTime, so the blend factor grows with total game time since
-		// startup.
-		DoorAngle.rotation = Quaternion.Lerp(DoorAngle.rotation, FinishedDoorAngle.rotation, Time.time * Speed);
+		// Each frame the door turns by Speed of the angle still left, so it swings to a smooth stop.
+		DoorAngle.rotation = Quaternion.Lerp(DoorAngle.rotation, FinishedDoorAngle.rotation, Speed);
 	}
 
 

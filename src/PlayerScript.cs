@@ -250,8 +250,10 @@ public class PlayerScript : MonoBehaviour
 					Mode = 1;
 					GunHand.gameObject.GetComponent<WeaponHandScript>().GunMode = 1;
 					Waypoint.GetComponent<WaypointScript>().WaypointType = 1;
-					// HP is set to 3, not raised by one, so a full 4 drops to 3.
-					HP = 3;
+					// HP below 3 is set to 3; a kit never lowers it.
+					if(HP < 3){
+						HP = 3;
+					}
 					CheckHP();
 				}	
 				HandleTime = 0;

@@ -11,6 +11,7 @@ public class TitleScreenScript : MonoBehaviour {
 
 	public GameObject LoadLevel;
 	public float Wait;
+	private float LastAxisAttack;
 
 	// Use this for initialization
 	void Start () {
@@ -23,8 +24,9 @@ public class TitleScreenScript : MonoBehaviour {
 		float axisAttack = Input.GetAxis("PrimaryAttack");
 		bool jump2 = Input.GetKeyDown ("joystick button 7");
 						
-		// The first press completes the fade; a later press activates LoadLevel straight away.
-		if (jump || axisAttack != 0f || jump2) {
+		// The first press completes the fade; a later press activates LoadLevel straight away. A
+		// held axis counts once, on the frame it leaves zero.
+		if (jump || (axisAttack != 0f && LastAxisAttack == 0f) || jump2) {
 			if (Mode == 1){
 				ImageAlpha = 1f;
 				Image.color = new Color (1f, 1f, 1f, ImageAlpha);
@@ -33,6 +35,7 @@ public class TitleScreenScript : MonoBehaviour {
 				LoadLevel.SetActive (true);
 			}
 		}
+		LastAxisAttack = axisAttack;
 
 		if (Mode == 1){
 			// At 0.2 per second the fade in takes about 4.5 seconds.

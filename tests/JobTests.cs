@@ -26,7 +26,9 @@ public class JobTests {
 	public void TitleScreen_FirstPressCompletesSecondStarts_UntouchedStartsAfterTwoSeconds () {
 		var host = new Host ("Intro");
 		host.Step ("click");
-		Assert.Contains ("TitleScreen alpha 1.0", host.Step ("click"));
+		var completed = host.Step ("stick");
+		Assert.Contains ("TitleScreen alpha 1.0", completed);
+		Assert.DoesNotContain ("+LoadLevel", completed);
 		Assert.Contains ("load Casino", Play (host, "click", "wait 0.1"));
 		host = new Host ("Intro");
 		host.Step ("click");
@@ -60,7 +62,9 @@ public class JobTests {
 		var host = new Host ("IntroCutscene");
 		var typed = host.Step ("wait 0.8").Single (l => l.StartsWith ("DialogText"));
 		Assert.Matches ("^DialogText text \"Dial?o?g?u?e? ?o?n?\"$", typed);
-		Assert.Contains ("DialogText text \"Dialogue one.\"", host.Step ("click"));
+		var whole = host.Step ("stick");
+		Assert.Contains ("DialogText text \"Dialogue one.\"", whole);
+		Assert.DoesNotContain ("-DialogBox", whole);
 		Assert.Equal (new [] { "-DialogBox", "+CameraCut", "-Speaker1", "-Dialogue1" }, host.Step ("click"));
 	}
 
@@ -136,9 +140,10 @@ public class JobTests {
 	public void HealthKit_SpinsIsCollectedWhenLeftAlone_ExplodesWhenShot () {
 		var host = new Host ("Casino");
 		Assert.Contains (host.Step ("wait 0.1"), l => l.StartsWith ("HealthkitModel faces"));
+		Find<PlayerScript> ("Player").HP = 2;
 		var collected = Play (host, "wait 9.9");
 		Assert.Contains ("+HealthGain", collected);
-		Assert.Contains ("-HPHUD4", collected);
+		Assert.Equal (new [] { "-HPHUD4" }, collected.Where (l => l.Contains ("HPHUD")));
 		host = new Host ("Casino");
 		var shot = Play (host, "wait 8.3", "click", "wait 2.5");
 		Assert.Contains ("+Explosion", shot);

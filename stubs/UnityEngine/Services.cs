@@ -10,7 +10,7 @@ namespace UnityEngine {
 		public static float time { get; internal set; }
 	}
 
-	// A press lasts one frame.
+	// A press lasts one frame; the host sets a held axis again each frame.
 	public static class Input {
 		public static readonly HashSet<int> MouseButtonsDown = new HashSet<int> ();
 		public static readonly HashSet<string> KeysDown = new HashSet<string> ();
